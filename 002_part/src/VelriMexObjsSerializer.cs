@@ -453,7 +453,7 @@ public sealed class VelriMexObjsSerializer : TypeModel {
                     ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                     break;
                 }
-                case mitatia.LightType.LT_HEAD: {
+                case mitatia.LightType.LT_AREA: {
                     ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                     break;
                 }
@@ -568,7 +568,7 @@ public sealed class VelriMexObjsSerializer : TypeModel {
                                 break;
                             }
                             case 5: {
-                                tmp = mitatia.LightType.LT_HEAD;
+                                tmp = mitatia.LightType.LT_AREA;
                                 break;
                             }
                             default: {
@@ -773,7 +773,7 @@ public sealed class VelriMexObjsSerializer : TypeModel {
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                 break;
             }
-            case mitatia.LightType.LT_HEAD: {
+            case mitatia.LightType.LT_AREA: {
                 ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                 break;
             }
@@ -809,7 +809,7 @@ public sealed class VelriMexObjsSerializer : TypeModel {
                 break;
             }
             case 5: {
-                tmp = mitatia.LightType.LT_HEAD;
+                tmp = mitatia.LightType.LT_AREA;
                 break;
             }
             default: {

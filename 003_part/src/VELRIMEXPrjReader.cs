@@ -4,6 +4,7 @@ using UnityEngine;
 using mitatia;
 using Material = UnityEngine.Material;
 using LightType = mitatia.LightType;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Reads the exported project files into Unity objects. Textures and materials it creates go into
@@ -243,11 +244,11 @@ public class VELRIMEXPrjReader : MonoBehaviour {
 				// Ambient lights only set the global ambient colour, and a later ambient entry
 				// replaces an earlier one. Light types other than ambient, point and spot are
 				// skipped.
-				if(srclight.type == LightType.AMBIENT){
+				if(srclight.type == LightType.LT_AMBIENT){
 					Color ambientCol = new Color(srclight.color.red, srclight.color.green, srclight.color.blue);
 					ambientCol *= _ambientMultiplier;
 					RenderSettings.ambientLight = ambientCol;
-				}else if(srclight.type == LightType.POINT){
+				}else if(srclight.type == LightType.LT_POINT){
 					GameObject dest = new GameObject(srclight.name);
 					UnityEngine.Light destlight = dest.AddComponent<UnityEngine.Light>();
 
@@ -277,7 +278,7 @@ public class VELRIMEXPrjReader : MonoBehaviour {
 					bulbsphere.GetComponent<MeshRenderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
 					rb.mass = 5;
 					goList.Add(bulbsphere);
-				}else if(srclight.type == LightType.SPOT){
+				}else if(srclight.type == LightType.LT_SPOT){
 					GameObject dest = new GameObject(srclight.name);
 					UnityEngine.Light destlight = dest.AddComponent<UnityEngine.Light>();
 

@@ -1,0 +1,6 @@
+using System.Xml;
+
+public interface PanoParserInterface
+{
+    PanoConfig parse(XmlDocument doc);
+}
