@@ -127,9 +127,8 @@ public class SceneDrawer
             return;
         }
 
-        // hotSpotDetailSelected is not set here, so the first branch finds no selection until
-        // something else sets it.
         hotSpotDetailManager.create(hotspot);
+        hotSpotDetailSelected = detailHotspotId;
     }
 
     private void onClickChangeSceneHotspot(ChangeSceneGameObject hotspot) {
