@@ -120,9 +120,11 @@ namespace UnityEngine {
 
         /// <summary>
         /// The first active object with the name; "A/B" finds an active B whose parent is named A,
-        /// and a leading "/" asks for A to be a root.
+        /// and a leading "/" asks for A to be a root. A null or empty name finds nothing.
         /// </summary>
         public static GameObject Find(string name) {
+            if (string.IsNullOrEmpty(name))
+                return null;
             string[] path = name.TrimStart('/').Split('/');
             foreach (GameObject go in all) {
                 if (!go.activeInHierarchy)
