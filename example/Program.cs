@@ -66,7 +66,7 @@ static class Program {
         foreach (GameObject go in UnityEngine.Object.FindObjectsOfType(typeof(GameObject)))
             if (go.transform.parent == null)
                 Describe(go.transform, "", screen);
-        screen.AppendLine("ambient " + Hex(RenderSettings.ambientLight));
+        screen.AppendLine("ambient " + Rgba(RenderSettings.ambientLight));
         screen.AppendLine("skybox " + (RenderSettings.skybox == null ? "none" : Describe(RenderSettings.skybox)));
         if (screen.ToString() != shown) {
             shown = screen.ToString();
@@ -82,7 +82,7 @@ static class Program {
             screen.Append(" scale " + t.lossyScale);
         MeshFilter filter = t.GetComponent<MeshFilter>();
         if (filter != null)
-            screen.Append(" mesh " + filter.mesh.name + " " + filter.mesh.vertexCount + " vertices");
+            screen.Append(" mesh " + (filter.mesh.name + " ").TrimStart() + filter.mesh.vertexCount + " vertices");
         Renderer renderer = t.GetComponent<Renderer>();
         if (renderer != null && !renderer.enabled)
             screen.Append(" hidden");
@@ -92,7 +92,7 @@ static class Program {
             screen.Append(" material " + Describe(renderer.material));
         UnityEngine.Light light = t.GetComponent<UnityEngine.Light>();
         if (light != null)
-            screen.Append(" light " + light.type + " " + Hex(light.color) + " intensity " + light.intensity.ToString(CultureInfo.InvariantCulture) + " range " + light.range.ToString(CultureInfo.InvariantCulture) + " shadows " + light.shadows);
+            screen.Append(" light " + light.type + " " + Rgba(light.color) + " intensity " + light.intensity.ToString(CultureInfo.InvariantCulture) + " range " + light.range.ToString(CultureInfo.InvariantCulture) + " shadows " + light.shadows);
         Camera camera = t.GetComponent<Camera>();
         if (camera != null)
             screen.Append(" camera fov " + camera.fieldOfView.ToString(CultureInfo.InvariantCulture));
@@ -109,21 +109,21 @@ static class Program {
     static string Describe(Material material) {
         string text = material.name + " [" + material.shader.name + "]";
         if (material.HasProperty("_Color"))
-            text += " colour " + Hex(material.GetColor("_Color"));
+            text += " colour " + Rgba(material.GetColor("_Color"));
         foreach (string name in textureNames) {
             Texture texture = material.HasProperty(name) ? material.GetTexture(name) : null;
             if (texture is Cubemap) {
                 text += " " + name + " cubemap " + texture.width + " faces";
                 foreach (CubemapFace face in Enum.GetValues(typeof(CubemapFace)))
-                    text += " " + Hex(((Cubemap)texture).GetPixel(face, texture.width / 2, texture.width / 2));
+                    text += " " + Rgba(((Cubemap)texture).GetPixel(face, texture.width / 2, texture.width / 2));
             } else if (texture != null) {
-                text += " " + name + " " + texture.width + "x" + texture.height + " " + Hex(((Texture2D)texture).GetPixel(texture.width / 2, texture.height / 2));
+                text += " " + name + " " + texture.width + "x" + texture.height + " " + Rgba(((Texture2D)texture).GetPixel(texture.width / 2, texture.height / 2));
             }
         }
         return text;
     }
 
-    static string Hex(Color c) {
+    static string Rgba(Color c) {
         return string.Format(CultureInfo.InvariantCulture, "rgba({0:0.###}, {1:0.###}, {2:0.###}, {3:0.###})", c.r, c.g, c.b, c.a);
     }
 }

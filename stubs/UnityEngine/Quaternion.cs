@@ -54,7 +54,7 @@ namespace UnityEngine {
             double d = radians * 180.0 / Math.PI % 360.0;
             if (d < 0)
                 d += 360.0;
-            return d >= 359.9999 ? 0f : (float)d;
+            return d >= 359.9999 ? 0f : (float)(d + 0.0);
         }
 
         /// <summary>The rotation whose forward is the vector and whose up is as near world up as it can be.</summary>
