@@ -4,15 +4,21 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class ProjectViewerTests {
+public class ProjectViewerTests : IDisposable {
     readonly List<string> errors = new List<string>();
 
     public ProjectViewerTests() {
         EngineHost.Reset();
-        Application.logMessageReceived += (message, stack, type) => {
-            if (type == LogType.Error)
-                errors.Add(message);
-        };
+        Application.logMessageReceived += Logged;
+    }
+
+    public void Dispose() {
+        Application.logMessageReceived -= Logged;
+    }
+
+    void Logged(string message, string stackTrace, LogType type) {
+        if (type == LogType.Error)
+            errors.Add(message);
     }
 
     static UnityEngine.Material MaterialOf(string name) {
