@@ -68,8 +68,9 @@ static class Program {
                 Describe(go.transform, "", screen);
         screen.AppendLine("ambient " + Rgba(RenderSettings.ambientLight));
         screen.AppendLine("skybox " + (RenderSettings.skybox == null ? "none" : Describe(RenderSettings.skybox)));
-        if (screen.ToString() != shown) {
-            shown = screen.ToString();
+        string text = screen.ToString();
+        if (text != shown) {
+            shown = text;
             Console.Write("--- frame " + Time.frameCount + "\n" + shown);
         }
     }

@@ -58,9 +58,8 @@ public class PanoTests {
     [Fact]
     public void ClickingADetailMarkerOpensItsPictureAndClickingAgainClosesIt() {
         Tour.Open(Tour.Folder);
-        GameObject marker = Tour.Marker(Tour.At(0, 0));
-        Tour.ClickAt(marker.transform.position);
-        GameObject picture = Tour.PictureOf(marker);
+        GameObject marker;
+        GameObject picture = Tour.OpenFrontPicture(out marker);
         Assert.True(picture.activeSelf);
         Assert.Same(Camera.main.transform, picture.transform.parent);
         Files.Near(new Vector3(0, 0, 500), picture.transform.localPosition);
@@ -75,9 +74,8 @@ public class PanoTests {
     [Fact]
     public void ClickingAnotherMarkerClosesTheOpenPicture() {
         Tour.Open(Tour.Folder);
-        GameObject first = Tour.Marker(Tour.At(0, 0));
-        Tour.ClickAt(first.transform.position);
-        GameObject picture = Tour.PictureOf(first);
+        GameObject first;
+        GameObject picture = Tour.OpenFrontPicture(out first);
         GameObject side = Tour.Marker(Tour.At(-60, 10));
         Tour.ClickAt(side.transform.position);
         Assert.False(picture.activeSelf);
@@ -87,9 +85,8 @@ public class PanoTests {
     [Fact]
     public void ClickingThePictureHidesIt() {
         Tour.Open(Tour.Folder);
-        GameObject marker = Tour.Marker(Tour.At(0, 0));
-        Tour.ClickAt(marker.transform.position);
-        GameObject picture = Tour.PictureOf(marker);
+        GameObject marker;
+        GameObject picture = Tour.OpenFrontPicture(out marker);
         EngineHost.RunFrame(0f, 0f, new Vector3(500, 300, 0));
         Assert.False(picture.activeSelf);
         Assert.NotNull(Tour.Marker(Tour.At(0, 0)));
@@ -98,9 +95,8 @@ public class PanoTests {
     [Fact]
     public void ClickingAChangeSceneMarkerShowsTheOtherScene() {
         Tour.Open(Tour.Folder);
-        GameObject marker = Tour.Marker(Tour.At(0, 0));
-        Tour.ClickAt(marker.transform.position);
-        GameObject picture = Tour.PictureOf(marker);
+        GameObject marker;
+        GameObject picture = Tour.OpenFrontPicture(out marker);
         Tour.ClickAt(Tour.At(90, 0));
         Assert.True(marker == null);
         Assert.True(picture == null);
@@ -140,9 +136,8 @@ public class WebPageTests {
     [Fact]
     public void ADetailClickOpensThePictureThePageSent() {
         Tour.Open(null, Tour.Folder);
-        GameObject marker = Tour.Marker(Tour.At(0, 0));
-        Tour.ClickAt(marker.transform.position);
-        GameObject picture = Tour.PictureOf(marker);
+        GameObject marker;
+        GameObject picture = Tour.OpenFrontPicture(out marker);
         Assert.True(picture.activeSelf);
         Files.Near(new Vector3(320, 240, 1), picture.transform.localScale);
         Files.Near(Tour.Picture, ((Texture2D)picture.GetComponent<Renderer>().material.mainTexture).GetPixel(10, 10));

@@ -81,6 +81,13 @@ static class Tour {
         Frames(3);
     }
 
+    /// <summary>Clicks the detail marker straight ahead and returns the picture it opens.</summary>
+    public static GameObject OpenFrontPicture(out GameObject marker) {
+        marker = Marker(At(0, 0));
+        ClickAt(marker.transform.position);
+        return PictureOf(marker);
+    }
+
     /// <summary>The click cube of the marker at the point, or null.</summary>
     public static GameObject Marker(Vector3 point) {
         return Object.FindObjectsOfType(typeof(BoxCollider)).Cast<BoxCollider>().Select(c => c.gameObject)

@@ -50,7 +50,7 @@ namespace UnityEngine {
                 Object.Destroy(go);
             MonoBehaviour.coroutines.Clear();
             Resources.loaded.Clear();
-            RenderSettings.ambientLight = new Color(0.212f, 0.227f, 0.259f);
+            RenderSettings.ambientLight = RenderSettings.defaultAmbientLight;
             RenderSettings.skybox = null;
             Input.mousePosition = Vector3.zero;
             Time.frameCount = 0;

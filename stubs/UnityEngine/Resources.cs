@@ -45,7 +45,8 @@ namespace UnityEngine {
     }
 
     public static class RenderSettings {
-        public static Color ambientLight = new Color(0.212f, 0.227f, 0.259f);
+        internal static readonly Color defaultAmbientLight = new Color(0.212f, 0.227f, 0.259f);
+        public static Color ambientLight = defaultAmbientLight;
         public static Material skybox;
     }
 }
