@@ -25,7 +25,12 @@ public class PanoTests {
         Assert.Equal(new[] { "left", "front", "right", "back", "up", "down" }, hall.backgound.Keys);
         Assert.Equal("hall_up.jpg", hall.backgound["up"]);
 
-        string scene = "<scene name='a'><image>" + string.Concat(Tour.FaceNames.Select(f => "<" + f + " url='x'/>")) + "</image></scene>";
+        string scene = "<scene name='a'><image>" + string.Concat(Tour.FaceNames.Select(f => "<" + f + " url='x'/>")) + "</image>"
+            + "<hotspot style='ani_white' atv='0' pic='p'/><hotspot style='scene_ani_white' ath='0' atv='0'/><hotspot ath='0' atv='0' pic='p'/></scene>";
+        doc.LoadXml("<krpano>" + scene + "</krpano>");
+        Scene lacking = new KrpanoParser().parse(doc).startScene;
+        Assert.Empty(lacking.hotspots);
+        Assert.Empty(lacking.nextAction);
         doc.LoadXml("<krpano>" + scene + scene + "</krpano>");
         Assert.Throws<ArgumentException>(() => new KrpanoParser().parse(doc));
     }
@@ -90,6 +95,8 @@ public class PanoTests {
         EngineHost.RunFrame(0f, 0f, new Vector3(500, 300, 0));
         Assert.False(picture.activeSelf);
         Assert.NotNull(Tour.Marker(Tour.At(0, 0)));
+        Tour.ClickAt(Tour.At(90, 0));
+        Assert.True(picture == null);
     }
 
     [Fact]
@@ -141,6 +148,19 @@ public class WebPageTests {
         Assert.True(picture.activeSelf);
         Files.Near(new Vector3(320, 240, 1), picture.transform.localScale);
         Files.Near(Tour.Picture, ((Texture2D)picture.GetComponent<Renderer>().material.mainTexture).GetPixel(10, 10));
+    }
+
+    [Fact]
+    public void PicturesAskedForBeforeThePageAnswersBothOpen() {
+        Tour.Open(null, Tour.Folder);
+        GameObject front = Tour.Marker(Tour.At(0, 0)), side = Tour.Marker(Tour.At(-60, 10));
+        foreach (GameObject marker in new[] { front, side }) {
+            Camera.main.transform.rotation = Quaternion.LookRotation(marker.transform.position);
+            EngineHost.RunFrame(0f, 0f, new Vector3(400, 300, 0));
+        }
+        Tour.Frames(3);
+        Assert.NotNull(Tour.PictureOf(front));
+        Assert.NotNull(Tour.PictureOf(side));
     }
 
     [Fact]

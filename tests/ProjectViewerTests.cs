@@ -220,10 +220,11 @@ public class ProjectViewerTests : IDisposable {
     public void ClosingTheViewerDestroysWhatItLoaded() {
         ProjectViewer viewer = Project.Open(new Project().Write());
         UnityEngine.Material wall = MaterialOf("scene(0)");
+        Texture cube = MaterialOf("scene(1)").GetTexture("_Cube"), sky = RenderSettings.skybox.GetTexture("_FrontTex");
         UnityEngine.Object.Destroy(viewer.gameObject);
         Assert.Null(GameObject.Find("scene(0)"));
         Assert.Null(GameObject.Find("Lamp"));
-        Assert.True(wall == null);
+        Assert.True(wall == null && cube == null && sky == null);
     }
 
     [Fact]

@@ -118,6 +118,8 @@ public class VELRIMEXPrjReader : MonoBehaviour {
 		// If any cubemap face file is missing, this is null, and every material is then built as
 		// though reflections were off.
 		Cubemap[] cubeMaps = _reflections ? CreateCubeMaps(dir) : null;
+		if(cubeMaps != null)
+			objList.AddRange(cubeMaps);
 
 		using (var stream = File.OpenRead(matFilePath)) {
 			VelriMexObjsSerializer rdr = new VelriMexObjsSerializer ();
@@ -449,7 +451,11 @@ public class VELRIMEXPrjReader : MonoBehaviour {
 				string filePath = dirPath + "TEXTURE_CUBEMAP_" + i + "_" + j + ".jpg";
 				if (!File.Exists (filePath)) {
 					// One missing face makes the whole set unavailable. Cubemaps already built for
-					// lower levels are discarded.
+					// lower levels are destroyed with this level's.
+					DestroyImmediate (tex);
+					DestroyImmediate (cubeMap);
+					for (int l = 0; l < i; l++)
+						DestroyImmediate (results [l]);
 					return null;
 				}
 
@@ -657,6 +663,7 @@ public class VELRIMEXPrjReader : MonoBehaviour {
 			if (skyMaterial.HasProperty (textNames [k])) {
 				skyMaterial.SetTexture (textNames [k], tex);
 			}
+			objList.Add (tex);
 		}
 
 		skyMaterial.name = "VELRIMEX Background Material";

@@ -32,8 +32,11 @@ public class FileSystemPanoBackgroundBuilder : PanoBackgroundBuilderInterface
         // The strip is six faces wide: with size 1024 that is 6144 x 1024.
         Texture2D loadedImage = new Texture2D(size * 6, size, TextureFormat.RGB24, false);
         www.LoadImageIntoTexture (loadedImage);
+        www.Dispose();
 
         Cubemap cube = cubeBuilder.buildCubeFromOneTexture2D(loadedImage, size);
+        // The flat source texture is freed once its pixels have been copied into the cubemap.
+        Object.Destroy(loadedImage);
         // Yields one frame before the material is changed.
         yield return (cube);
 

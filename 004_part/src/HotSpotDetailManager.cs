@@ -2,33 +2,38 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Builds the full-size picture quad for a detail hotspot and keeps the names of every quad it
-/// made, so they can all be destroyed on a scene change.
+/// Builds the full-size picture quad for a detail hotspot and keeps every quad it made, so they
+/// can all be destroyed on a scene change.
 /// </summary>
 internal class HotSpotDetailManager
 {
     private const string DEBUG_LOG_CLASS_NAME = "HotSpotDetailManager";
     private AsyncResourceLoaderInterface resourceLoader;
     private GameObject detailHotspot;
-    private HashSet<string> createdHotSpots;
+    private Queue<GameObject> pendingHotSpots;
+    private List<GameObject> createdHotSpots;
 
     public HotSpotDetailManager(AsyncResourceLoaderInterface resourceLoader)
     {
         this.resourceLoader = resourceLoader;
-        createdHotSpots = new HashSet<string>();
+        pendingHotSpots = new Queue<GameObject>();
+        createdHotSpots = new List<GameObject>();
     }
 
     /// <summary>
-    /// Looks each quad up by name, so a quad renamed or already destroyed is skipped by
-    /// Destroy(null). The name set is never emptied here.
+    /// Destroys hidden quads too. Quads still waiting for an image are dropped, because the next
+    /// scene's background request takes the place of the image request in flight.
     /// </summary>
     public void destroyAllCreatedHostspotDetail()
     {
-        foreach (string createdHotspotId in createdHotSpots)
+        foreach (GameObject createdHotspot in createdHotSpots)
         {
-            Debug.Log(string.Format("{0}: {1} remove detail hotspot: {2}", DEBUG_LOG_CLASS_NAME, "destroyAllCreatedHostspotDetail", createdHotspotId));
-            Object.Destroy(GameObject.Find(createdHotspotId));
+            Debug.Log(string.Format("{0}: {1} remove detail hotspot: {2}", DEBUG_LOG_CLASS_NAME, "destroyAllCreatedHostspotDetail", createdHotspot.name));
+            Object.Destroy(createdHotspot);
         }
+        createdHotSpots.Clear();
+        pendingHotSpots.Clear();
+        this.resourceLoader.OnLoadImageReady -= OnTextureLoadFinished;
     }
 
     /// <summary>
@@ -40,8 +45,8 @@ internal class HotSpotDetailManager
     }
 
     /// <summary>
-    /// Only one quad is tracked at a time; a second create before the first texture arrives points
-    /// detailHotspot at the newer quad.
+    /// Images arrive in the order they were asked for, so a second create before the first texture
+    /// arrives waits behind the first quad.
     /// </summary>
     public void create(HotspotGameObject hotspot) {
         string id = getDetailHotspotId(hotspot);
@@ -55,28 +60,35 @@ internal class HotSpotDetailManager
         detailHotspot.transform.localPosition = new Vector3(hotspot.position.x, hotspot.position.y, 500f);
         // Hidden until its texture arrives, so an untextured white quad is never shown.
         disable(detailHotspot);
-        createdHotSpots.Add(id);
+        createdHotSpots.Add(detailHotspot);
         Debug.Log(string.Format("{0}: {1} position: {2}  localposition: {3}", DEBUG_LOG_CLASS_NAME, "create", detailHotspot.transform.position, detailHotspot.transform.localPosition));
-        // The handler subscribes here and removes itself once the image arrives, so each create
-        // adds exactly one pending handler.
-        this.resourceLoader.OnLoadImageReady += OnTextureLoadFinished;
+        // The handler subscribes with the first waiting quad and removes itself once the last image
+        // arrives.
+        pendingHotSpots.Enqueue(detailHotspot);
+        if (pendingHotSpots.Count == 1)
+            this.resourceLoader.OnLoadImageReady += OnTextureLoadFinished;
         this.resourceLoader.loadImage(hotspot.dto);
         Debug.Log(string.Format("{0}: {1}", DEBUG_LOG_CLASS_NAME, "create-send-load"));
     }
     
     private void OnTextureLoadFinished(Texture2D texture) {
-        Material material = new Material(Shader.Find("Sprites/Default"));
-        material.mainTexture = texture;
+        GameObject detailHotspot = pendingHotSpots.Dequeue();
+        // An image that could not be decoded leaves its quad hidden.
+        if (texture != null) {
+            Material material = new Material(Shader.Find("Sprites/Default"));
+            material.mainTexture = texture;
 
-        // Half the pixel size in world units, with integer division: a 1024x768 texture gives a
-        // scale of 512 x 384.
-        detailHotspot.transform.localScale = new Vector3(texture.width/2, texture.height/2, 1f);
-        detailHotspot.GetComponent<Renderer>().material = material;
+            // Half the pixel size in world units, with integer division: a 1024x768 texture gives a
+            // scale of 512 x 384.
+            detailHotspot.transform.localScale = new Vector3(texture.width/2, texture.height/2, 1f);
+            detailHotspot.GetComponent<Renderer>().material = material;
 
-        enable(detailHotspot);
+            enable(detailHotspot);
+        }
 
         // ugly nasty way to de register the handler
-        this.resourceLoader.OnLoadImageReady -= OnTextureLoadFinished;
+        if (pendingHotSpots.Count == 0)
+            this.resourceLoader.OnLoadImageReady -= OnTextureLoadFinished;
     }
 
     public void disable(GameObject hotspotDetail){

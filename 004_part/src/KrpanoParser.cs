@@ -50,10 +50,11 @@ public class KrpanoParser : PanoParserInterface
 
         XmlNodeList hotSpotNodes = node.SelectNodes("hotspot");
         foreach (XmlNode hotSpotNode in hotSpotNodes) {
-            // Only XmlException is caught. A missing attribute gives a NullReferenceException, and
-            // a bad number gives a FormatException; both escape and stop the parse.
+            // Only XmlException is caught: a hotspot that lacks ath, atv or pic is skipped, and one
+            // without a style counts as another style. A bad number gives a FormatException, which
+            // escapes and stops the parse.
             try {
-                switch (hotSpotNode.Attributes["style"].Value) {
+                switch (hotSpotNode.Attributes["style"]?.Value) {
                     case HOTSPOT_DETAIL_BLACK:
                     case HOTSPOT_DETAIL_WHITE:
                         scene.hotspots.Add(parseHotspot(hotSpotNode));
@@ -82,12 +83,12 @@ public class KrpanoParser : PanoParserInterface
     }
 
     public HotSpot parseHotspot(XmlNode sceneNode) {
-        string x = sceneNode.Attributes[HOTSPOT_ATH_KEY].Value;
-        string y = sceneNode.Attributes[HOTSPOT_ATV_KEY].Value;
-        string image = sceneNode.Attributes[PATH_RELATIVE_PIC_KEY].Value;
+        string x = sceneNode.Attributes[HOTSPOT_ATH_KEY]?.Value;
+        string y = sceneNode.Attributes[HOTSPOT_ATV_KEY]?.Value;
+        string image = sceneNode.Attributes[PATH_RELATIVE_PIC_KEY]?.Value;
 
-        // The nulls come from attributes, so the invariant culture parse below always reads "12.5"
-        // with a dot, whatever the device locale.
+        // The nulls come from missing attributes. The invariant culture parse below always reads
+        // "12.5" with a dot, whatever the device locale.
         if (x == null || y == null || image == null) {
             throw new XmlException("x, y, image not be null");
         }
@@ -101,11 +102,11 @@ public class KrpanoParser : PanoParserInterface
     }
 
     public ChangeSceneHotSpot parseChangeHotspot(XmlNode changeNode) {
-        string x = changeNode.Attributes[HOTSPOT_ATH_KEY].Value;
-        string y = changeNode.Attributes[HOTSPOT_ATV_KEY].Value;
+        string x = changeNode.Attributes[HOTSPOT_ATH_KEY]?.Value;
+        string y = changeNode.Attributes[HOTSPOT_ATV_KEY]?.Value;
         // The target scene name is read from the same "pic" attribute that holds the image path on
         // detail hotspots.
-        string sceneName = changeNode.Attributes[PATH_RELATIVE_PIC_KEY].Value;
+        string sceneName = changeNode.Attributes[PATH_RELATIVE_PIC_KEY]?.Value;
 
         if (x == null || y == null || sceneName == null) {
             throw new XmlException("x, y, sceneName not be null");

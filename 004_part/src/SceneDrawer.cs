@@ -108,7 +108,7 @@ public class SceneDrawer
         Debug.Log(string.Format("{0}: {1} {2}", DEBUG_LOG_CLASS_NAME, "onClickHotspotCube", hotspot));
         string detailHotspotId = hotSpotDetailManager.getDetailHotspotId(hotspot);
         // close then opened hotspot when clicking from others
-        if (detailHotspotId != hotSpotDetailSelected) {
+        if (hotSpotDetailSelected != null && detailHotspotId != hotSpotDetailSelected) {
             GameObject selected = GameObject.Find(hotSpotDetailSelected);
             if (selected != null) {
                 hotSpotDetailManager.disable(selected);

@@ -16,6 +16,7 @@ public class Texture2DLoader{
         if (texture2d.LoadImage (data)) {
             return texture2d;
         }
+        UnityEngine.Object.Destroy(texture2d);
         return null;
     }
 

@@ -51,7 +51,7 @@ namespace UnityEngine {
     }
 
     /// <summary>Reads a file:// address at once; other schemes end in an error.</summary>
-    public class WWW {
+    public class WWW : IDisposable {
         public WWW(string url) {
             if (!url.StartsWith("file://")) {
                 error = "Unsupported URL: " + url;
@@ -74,6 +74,10 @@ namespace UnityEngine {
         public void LoadImageIntoTexture(Texture2D texture) {
             if (bytes == null || !texture.LoadImage(bytes))
                 Debug.LogError("LoadImageIntoTexture: the download is not an image");
+        }
+
+        public void Dispose() {
+            bytes = null;
         }
     }
 }
