@@ -73,10 +73,10 @@ public class KrpanoParser : PanoParserInterface
         XmlNode imageNode = node.SelectSingleNode("image");
         // The six cube faces in this order are the keys later sent to the page as the background
         // JSON. A missing image or face element throws.
-        string[] treeSixePano = new string[]{ "left", "front", "right", "back", "up", "down"};
-        foreach (string treeSix in treeSixePano) {
-            string paoPath = imageNode.SelectSingleNode(treeSix).Attributes["url"].Value;
-            scene.backgound.Add(treeSix, paoPath); 
+        string[] faceNames = new string[]{ "left", "front", "right", "back", "up", "down"};
+        foreach (string faceName in faceNames) {
+            string facePath = imageNode.SelectSingleNode(faceName).Attributes["url"].Value;
+            scene.backgound.Add(faceName, facePath); 
         }
         
         return scene;

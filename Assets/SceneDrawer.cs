@@ -152,7 +152,7 @@ public class SceneDrawer
         SpriteRenderer sr = detailImageHolder.AddComponent<SpriteRenderer> ();
         sr.sprite = Resources.Load(PANO_RESOURCES_PATH + "/hotspot-512-white", typeof(Sprite)) as Sprite;
         detailImageHolder.transform.position = position;
-        Vector2 g = sphericalCoordinates.GeometricUtils(position);
+        Vector2 g = sphericalCoordinates.CartesianToSpherical(position);
         detailImageHolder.transform.localScale = new Vector3(5f, 5f, 1f);
         // Mirrors the yaw for negative horizontal angles, so the sprite faces the viewer on both
         // sides.
@@ -187,7 +187,7 @@ public class SceneDrawer
         SpriteRenderer sr = detailImageHolder.AddComponent<SpriteRenderer> ();
         sr.sprite = Resources.Load(PANO_RESOURCES_PATH + "/scene-hotspot-512-white", typeof(Sprite)) as Sprite;
         detailImageHolder.transform.position = position;
-        Vector2 g = sphericalCoordinates.GeometricUtils(position);
+        Vector2 g = sphericalCoordinates.CartesianToSpherical(position);
         detailImageHolder.transform.localScale = new Vector3(10f, 10f, 1f);
         if (item.x < 0) {
             detailImageHolder.transform.localRotation = Quaternion.Euler(0, -g.x, 0);

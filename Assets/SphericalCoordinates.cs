@@ -25,7 +25,7 @@ public class SphericalCoordinates
     }
 
     //From Cartesian to Spherical
-    public Vector2 GeometricUtils(Vector3 position)
+    public Vector2 CartesianToSpherical(Vector3 position)
         {
             double rho = Math.Sqrt(Math.Pow(position.z, 2) + Math.Pow(position.y, 2) + Math.Pow(position.x, 2));
             // Acos keeps both results within 0 to 180 degrees; (0, 0, 50) gives (0, 90), and a

@@ -21,13 +21,13 @@ public class Texture2DLoader{
     }
 
     public Texture2D load(int width, int height, string dataUrl) {
-        byte[] data = bas64ToByteArray(dataUrl);
+        byte[] data = base64ToByteArray(dataUrl);
         if (data == null)
             return null;
         return load(width, height, data);
     }
 
-    public byte[] bas64ToByteArray(string dataUrl) {
+    public byte[] base64ToByteArray(string dataUrl) {
         // Only the JPEG base64 prefix is accepted; a PNG data URL returns null. A bad base64 body
         // throws FormatException.
         if (!dataUrl.StartsWith(s_dataUrlPrefix)) {

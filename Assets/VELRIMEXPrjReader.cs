@@ -399,9 +399,9 @@ public class VELRIMEXPrjReader : MonoBehaviour {
 		// Only the exact lower-case extension ".zpb" is treated as BZip2-compressed.
 		if(Path.GetExtension(prjFilePath).Equals(".zpb")){
 			using (var fileStream = File.OpenRead (prjFilePath)) {
-				using (var gz = new Ionic.BZip2.BZip2InputStream (fileStream)) {
+				using (var bzip2 = new Ionic.BZip2.BZip2InputStream (fileStream)) {
 					VelriMexObjsSerializer rdr = new VelriMexObjsSerializer ();
-					scene = (TriMesh)rdr.Deserialize (gz, null, typeof(TriMesh));
+					scene = (TriMesh)rdr.Deserialize (bzip2, null, typeof(TriMesh));
 				}
 			}
 		}else{
@@ -530,9 +530,9 @@ public class VELRIMEXPrjReader : MonoBehaviour {
 		// The "default" material name leaves the renderer without an assigned material. Any other
 		// name must exist in materials, or the lookup throws.
 		if(!sourceMesh.material.Equals("default")){
-			Material mat2 = materials[sourceMesh.material];
+			Material material = materials[sourceMesh.material];
 
-			if(mat2.HasProperty("_Metallic") && mat2.HasProperty("_Glossiness") && mat2.GetFloat("_Metallic") == 1f && mat2.GetFloat("_Glossiness") == 1f){
+			if(material.HasProperty("_Metallic") && material.HasProperty("_Glossiness") && material.GetFloat("_Metallic") == 1f && material.GetFloat("_Glossiness") == 1f){
 				GameObject probe = new GameObject("ReflectionProbe");
 				probe.transform.parent = meshObject.transform;
 				probe.transform.position = mat.MultiplyPoint3x4(meshObject.transform.position);
@@ -550,7 +550,7 @@ public class VELRIMEXPrjReader : MonoBehaviour {
 			}
 
 			MeshRenderer renderer = meshObject.GetComponent<MeshRenderer>();
-			renderer.material = mat2;
+			renderer.material = material;
 		}
 		return meshObject;
 	}
