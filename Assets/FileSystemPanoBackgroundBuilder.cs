@@ -38,7 +38,7 @@ public class FileSystemPanoBackgroundBuilder : PanoBackgroundBuilderInterface
         // The flat source texture is freed once its pixels have been copied into the cubemap.
         Object.Destroy(loadedImage);
         // Yields one frame before the material is changed.
-        yield return (cube);
+        yield return cube;
 
         Material material = (Material)Resources.Load(PANO_RESOURCES_PATH + MATERIAL_PATH, typeof(Material));
         material.SetTexture ("_Tex", cube);

@@ -28,8 +28,7 @@ public class KrpanoParser : PanoParserInterface
         // The document order index is stored so that the file-system background can find
         // "pano_complete{index}.jpg".
         for (int i=0; i<sceneNodes.Count; i++) {
-            XmlNode sceneNode = sceneNodes[i];
-            Scene scene = parseScene(sceneNode);
+            Scene scene = parseScene(sceneNodes[i]);
             scene.krpanoScenePosition = i;
             // Dictionary.Add throws on a duplicate scene name, which stops the whole parse.
             configs.scenes.Add(scene.name, scene);

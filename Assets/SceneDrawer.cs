@@ -92,11 +92,9 @@ public class SceneDrawer
         string cubeName = hit.collider.name;
         Debug.Log(string.Format("{0} {1} {2}", DEBUG_LOG_CLASS_NAME, "hit", cubeName));
         if (hotspots.ContainsKey(cubeName)) {
-            HotspotGameObject hotspot = hotspots[cubeName];
-            onClickHotspotCube(hotspot);
+            onClickHotspotCube(hotspots[cubeName]);
         } else if (changeSceneHotspots.ContainsKey(cubeName)) {
-            ChangeSceneGameObject nextAction = changeSceneHotspots[cubeName];
-            onClickChangeSceneHotspot(nextAction);
+            onClickChangeSceneHotspot(changeSceneHotspots[cubeName]);
         } else {
             // Any other hit is taken to be an open detail quad, which hides it; this needs the
             // quad to carry a collider, as a Quad primitive does.
@@ -133,8 +131,7 @@ public class SceneDrawer
 
     private void onClickChangeSceneHotspot(ChangeSceneGameObject hotspot) {
         // Throws KeyNotFoundException if the target scene name is not among the parsed scenes.
-        Scene scene = configs.scenes[hotspot.dto.sceneName];
-        moveTo(scene);
+        moveTo(configs.scenes[hotspot.dto.sceneName]);
     }
 
     public HotspotGameObject draw(HotSpot item) {

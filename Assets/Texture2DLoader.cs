@@ -34,7 +34,6 @@ public class Texture2DLoader{
             Debug.LogError("could not decode base64 image " + dataUrl);
             return null;
         }
-        byte[] data = Convert.FromBase64String(dataUrl.Substring(s_dataUrlPrefix.Length));
-        return data;
+        return Convert.FromBase64String(dataUrl.Substring(s_dataUrlPrefix.Length));
     }
 }

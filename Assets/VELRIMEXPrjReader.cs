@@ -184,12 +184,10 @@ public class VELRIMEXPrjReader : MonoBehaviour {
 					if(mat.HasProperty("_Color")){
 						// White leaves the texture colours unchanged.
 						if(bHastexture){
-							Color diffColor = new Color(1f, 1f, 1f);
-							mat.SetColor("_Color", diffColor);
+							mat.SetColor("_Color", new Color(1f, 1f, 1f));
 						}else if(_transparency && transparent){
 							// Fully transparent black lets the glass material supply the look.
-							Color diffColor = new Color(0f, 0f, 0f, 0f);
-							mat.SetColor("_Color", diffColor);
+							mat.SetColor("_Color", new Color(0f, 0f, 0f, 0f));
 						}else{
 							Color diffColor = new Color(srcMat.diffuse.red, srcMat.diffuse.green, srcMat.diffuse.blue, srcMat.diffuse.alpha);
 								// With no cubemaps available, part of the reflection is faked by
@@ -379,8 +377,7 @@ public class VELRIMEXPrjReader : MonoBehaviour {
 		// "scene.mx". Without it the identity matrix is used.
 		string matrixFilePath = Path.ChangeExtension(prjFilePath, ".mx");
 
-		Matrix4x4 mat = new Matrix4x4();
-		mat = Matrix4x4.identity;
+		Matrix4x4 mat = Matrix4x4.identity;
 
 		if (File.Exists (matrixFilePath)) {
 			using (var stream = File.OpenRead (matrixFilePath)) {
@@ -447,7 +444,7 @@ public class VELRIMEXPrjReader : MonoBehaviour {
 
 			Texture2D tex = new Texture2D (dim, dim, TextureFormat.RGB24, true);
 
-			for (int j = 0; j < 6; j++) {
+			for (int j = 0; j < cubeMapFaces.Length; j++) {
 				string filePath = dirPath + "TEXTURE_CUBEMAP_" + i + "_" + j + ".jpg";
 				if (!File.Exists (filePath)) {
 					// One missing face makes the whole set unavailable. Cubemaps already built for
@@ -543,9 +540,7 @@ public class VELRIMEXPrjReader : MonoBehaviour {
 				rp.boxProjection = true;
 				rp.hdr = true;
 				// Every layer except layer 1 is rendered into the probe.
-				int mask = (1 << 1);
-				mask = ~mask;
-				rp.cullingMask = mask;
+				rp.cullingMask = ~(1 << 1);
 				rp.RenderProbe();
 			}
 
@@ -651,7 +646,7 @@ public class VELRIMEXPrjReader : MonoBehaviour {
 
 		Material skyMaterial = new Material(Shader.Find("Mobile/Skybox"));
 
-		for (k = 0; k < 6; k++) {
+		for (k = 0; k < textNames.Length; k++) {
 			texname = "background_" + k + ".jpg";
 
 			byte[] fileData = File.ReadAllBytes (Path.Combine (dirPath, texname));
